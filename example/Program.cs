@@ -71,7 +71,7 @@ public static class Game
 	{
 		GameObject obj = new GameObject(name);
 		obj.AddComponent<Rigidbody2D>().mass = mass;
-		obj.AddComponent<Collider>().size = new Vector3(1, 1, 1);
+		obj.AddComponent<Collider>();
 		BehaviourProperties props = obj.AddComponent<BehaviourProperties>();
 		props.health = health;
 		props.eatable = eatable;
