@@ -23,13 +23,6 @@ public static class Game
 		health.spawnLoactionX = 10;
 		health.chanceToSpawn = 0.01f;
 
-		GameObject score = new GameObject("ScoreText");
-		scoreText = score.AddComponent<GUIText>();
-		score.AddComponent<UpdateScore>();
-		GameObject healthHud = new GameObject("HealthText");
-		healthText = healthHud.AddComponent<GUIText>();
-		healthHud.AddComponent<UpdateHealtText>().gameController = controller;
-
 		GameObject creature = Body("Creature", 1, 20, false, false);
 		creature.tag = "Player";
 		LoseHealth loss = creature.AddComponent<LoseHealth>();
@@ -42,6 +35,14 @@ public static class Game
 		creature.AddComponent<ActionEat>().eatDistance = 1;
 		creature.AddComponent<ActionPickup>().pickupDistance = 1;
 		creature.AddComponent<ActionDrop>().dropDistance = 1;
+
+		// Updates run in the order the objects are made: the HUD reads the creature's click of this frame.
+		GameObject score = new GameObject("ScoreText");
+		scoreText = score.AddComponent<GUIText>();
+		score.AddComponent<UpdateScore>();
+		GameObject healthHud = new GameObject("HealthText");
+		healthText = healthHud.AddComponent<GUIText>();
+		healthHud.AddComponent<UpdateHealtText>().gameController = controller;
 
 		GameObject ancor = new GameObject("PlatformAncor");
 		ancor.tag = "PlatformAncor";

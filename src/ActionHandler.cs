@@ -37,8 +37,8 @@ public class ActionHandler : MonoBehaviour {
 		return maybeSelectedObject == _selectedObject;
 	}
 	
-	// Update is called once per frame
-	public void Update() 
+	// LateUpdate is called once per frame, after the clicks are taken in Update
+	public void LateUpdate() 
 	{
 		// Left button does nothing here; selection is handled by Selectable.
 		if (Input.GetMouseButton(0))

@@ -20,10 +20,8 @@ public class Selectable : MonoBehaviour {
 	}
 	
 	// Update is called once per frame
-	private void FixedUpdate ()
+	private void Update ()
 	{
-		// Clicks are polled in FixedUpdate, so a click in a frame without a physics step can be
-		// missed.
 		if (Input.GetMouseButtonDown(0))
 		{
 			AssignIfSelected();

@@ -327,8 +327,20 @@ namespace UnityEngine
 			Input.button = Input.lastButton = -1;
 		}
 
-		// One frame: FixedUpdate of every behaviour, one physics step, then Update of every behaviour.
-		public static void Frame()
+		// One frame: FixedUpdate of every behaviour and a physics step, fixedSteps times (none in a
+		// frame rendered between steps), then Update and LateUpdate of every behaviour.
+		public static void Frame(int fixedSteps = 1)
+		{
+			for (int step = 0; step < fixedSteps; step++)
+			{
+				Step();
+			}
+			SendAll("Update");
+			SendAll("LateUpdate");
+			Input.lastButton = Input.button;
+		}
+
+		static void Step()
 		{
 			SendAll("FixedUpdate");
 			foreach (Rigidbody2D body in Object.FindObjectsOfType(typeof(Rigidbody2D)))
@@ -351,8 +363,6 @@ namespace UnityEngine
 					}
 				}
 			}
-			SendAll("Update");
-			Input.lastButton = Input.button;
 		}
 
 		static void SendAll(string message)

@@ -22,21 +22,22 @@ public class JobTests
 		Loss().healthLoss = 0;
 	}
 
-	// Holds the button (0 left, 1 right) at x for the frames, then lets it go for one frame.
-	static void Mouse(int button, float x, int frames = 1)
+	// Holds the button (0 left, 1 right) at x for the frames, then lets it go for one frame; each
+	// frame runs fixedSteps physics steps.
+	static void Mouse(int button, float x, int frames = 1, int fixedSteps = 1)
 	{
 		Input.mousePosition = new Vector3(x, 0, 0);
 		Input.button = button;
-		Frames(frames);
+		Frames(frames, fixedSteps);
 		Input.button = -1;
-		Frames(1);
+		Frames(1, fixedSteps);
 	}
 
-	static void Frames(int count)
+	static void Frames(int count, int fixedSteps = 1)
 	{
 		for (int i = 0; i < count; i++)
 		{
-			Engine.Frame();
+			Engine.Frame(fixedSteps);
 		}
 	}
 
@@ -69,12 +70,13 @@ public class JobTests
 	public void LeftClickSelectsAndRightClickTargetsButNeverTheSelectedItself()
 	{
 		GameObject box = Spawn("MedicBox", 0.8f);
-		Mouse(0, 0);
+		// Clicks in frames without a physics step still count.
+		Mouse(0, 0, 1, 0);
 		Assert.True(handler.IsSelectedObject(creature));
 		Props(creature).eatable = true;
 		Mouse(1, 0);
 		Assert.True(creature != null);
-		Mouse(1, 0.8f);
+		Mouse(1, 0.8f, 1, 0);
 		Assert.True(box == null);
 	}
 
