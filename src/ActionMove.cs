@@ -10,7 +10,7 @@ public class ActionMove : MonoBehaviour, IAction {
 	{
 	}
 	
-	public bool Action(GameObject selectededObject, GameObject targetedObject)
+	public bool Action(GameObject selectedObject, GameObject targetedObject)
 	{
 		if (rigidbody2D == null)
 		{
@@ -18,14 +18,14 @@ public class ActionMove : MonoBehaviour, IAction {
 			return false;	
 		}
 		
-		float target = 0;
+		float force = 0;
 		Vector3 pos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		
 		// Force grows with horizontal mouse distance, e.g. 3 units times multiplier 10 is 30, then
 		// clamped to plus or minus maxForce.
-		target = (pos.x - transform.position.x) * forceMultiplier;
-		target = Mathf.Clamp(target, -maxForce, maxForce);
-		rigidbody2D.AddForce(new Vector2(target, 0));
+		force = (pos.x - transform.position.x) * forceMultiplier;
+		force = Mathf.Clamp(force, -maxForce, maxForce);
+		rigidbody2D.AddForce(new Vector2(force, 0));
 		// Always reports failure so later actions still get a chance on the same click.
 		return false;
 	}

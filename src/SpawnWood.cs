@@ -24,13 +24,13 @@ public class SpawnWood : MonoBehaviour
 			// Equal chance of each side, pushed toward the middle.
 			if (Random.value < 0.5)
 			{
-				GameObject food = (GameObject)Instantiate(Resources.Load(type), new Vector3(spawnLoactionX, 0, 0), Quaternion.identity);
-				food.rigidbody2D.AddForce(new Vector2(Random.Range(-70f, -20f), 0));
+				GameObject wood = (GameObject)Instantiate(Resources.Load(type), new Vector3(spawnLoactionX, 0, 0), Quaternion.identity);
+				wood.rigidbody2D.AddForce(new Vector2(Random.Range(-70f, -20f), 0));
 			}
 			else
 			{
-				GameObject food = (GameObject)Instantiate(Resources.Load(type),new Vector3(-spawnLoactionX, 0, 0), Quaternion.identity);
-				food.rigidbody2D.AddForce(new Vector2(Random.Range(20f, 70f), 0));
+				GameObject wood = (GameObject)Instantiate(Resources.Load(type),new Vector3(-spawnLoactionX, 0, 0), Quaternion.identity);
+				wood.rigidbody2D.AddForce(new Vector2(Random.Range(20f, 70f), 0));
 			}
 		}
 	}
