@@ -70,7 +70,7 @@ public class CarryCompartment : MonoBehaviour {
 		// of play.
 		if (carryItem != null)
 		{
-			carryItem.transform.position = new Vector3(hiddingPlace.x, hiddingPlace.y, hiddingPlace.z);
+			carryItem.transform.position = hiddingPlace;
 			carryItem.rigidbody2D.velocity = Vector2.zero;
 		}
 	}

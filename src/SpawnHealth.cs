@@ -13,7 +13,7 @@ public class SpawnHealth : MonoBehaviour
 		// hundred steps.
 		if (Random.value < chanceToSpawn)
 		{
-			GameObject food = (GameObject)Instantiate(Resources.Load("MedicBox"), new Vector3(Random.Range(-spawnLoactionX, spawnLoactionX), spawnLoactionY, 0), Quaternion.identity);
+			Instantiate(Resources.Load("MedicBox"), new Vector3(Random.Range(-spawnLoactionX, spawnLoactionX), spawnLoactionY, 0), Quaternion.identity);
 		}
 	}
 }
