@@ -63,7 +63,7 @@ public class CarryCompartment : MonoBehaviour {
 	}
 	
 	
-	// Update is called once per frame
+	// FixedUpdate is called once per physics step
 	private void FixedUpdate() 
 	{
 		// Each physics step pins the carried item to the hiding place and stops it, keeping it out

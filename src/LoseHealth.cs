@@ -14,7 +14,7 @@ public class LoseHealth : MonoBehaviour
 		properties = (BehaviourProperties)GetComponent(typeof(BehaviourProperties));
 	}
 	
-	// Update is called once per frame
+	// FixedUpdate is called once per physics step
 	private void FixedUpdate () 
 	{
 		properties.health -= healthLoss;

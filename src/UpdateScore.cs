@@ -5,7 +5,7 @@ public class UpdateScore : MonoBehaviour
 
 	private int score;
 	
-	// Update is called once per frame
+	// FixedUpdate is called once per physics step
 	private void FixedUpdate () 
 	{
 		// Each step adds one point per object tagged Player.

@@ -6,7 +6,7 @@ using UnityEngine;
 public static class Vector3Extensions
 {
 	/// <summary>
-	/// Converts vectro3 to a vector2 and subtracts it.
+	/// Converts a Vector3 to a Vector2 and subtracts it.
 	/// </summary>
 	/// <returns>
 	/// The subtract.
